@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -139,7 +138,6 @@ namespace ProjectZero
 
         bool bloom = true;
         Effect bloomatic;
-        DepthStencilBuffer rTargDepth, bloomDepth;
         RenderTarget2D rTarg, bloomTarg;
         double alphaFrame = 0;
         bool Additive = false;
@@ -257,10 +255,9 @@ namespace ProjectZero
             MediaPlayer.IsRepeating = true;
             MediaPlayer.Play(themeSong);
             // The scene target is screen-wide and 1024 tall. Bloom reads only its top 768 rows.
-            rTarg = new RenderTarget2D(GraphicsDevice, this.screenWidth, 1024, 0, SurfaceFormat.Color, GraphicsDevice.PresentationParameters.MultiSampleType, GraphicsDevice.PresentationParameters.MultiSampleQuality);
-            rTargDepth = new DepthStencilBuffer(GraphicsDevice, this.screenWidth, 1024, GraphicsDevice.DepthStencilBuffer.Format);
-            bloomTarg = new RenderTarget2D(GraphicsDevice, 256, 256, 0, SurfaceFormat.Color, GraphicsDevice.PresentationParameters.MultiSampleType, GraphicsDevice.PresentationParameters.MultiSampleQuality);
-            bloomDepth = new DepthStencilBuffer(GraphicsDevice, 256, 256, GraphicsDevice.DepthStencilBuffer.Format);
+            // Each target owns a depth buffer of its own size.
+            rTarg = new RenderTarget2D(GraphicsDevice, this.screenWidth, 1024, false, SurfaceFormat.Color, GraphicsDevice.PresentationParameters.DepthStencilFormat, GraphicsDevice.PresentationParameters.MultiSampleCount, RenderTargetUsage.DiscardContents);
+            bloomTarg = new RenderTarget2D(GraphicsDevice, 256, 256, false, SurfaceFormat.Color, GraphicsDevice.PresentationParameters.DepthStencilFormat, GraphicsDevice.PresentationParameters.MultiSampleCount, RenderTargetUsage.DiscardContents);
             bloomatic = Content.Load<Effect>(@"bloomatic");
             //new class instances
             wave = new Wave();
@@ -912,13 +909,9 @@ namespace ProjectZero
         }
         protected override void Draw(GameTime gameTime)
         {
-            // The back-buffer depth buffer is saved so it can be restored once the off-screen
-            // passes finish. A render target needs a depth buffer at least its own size.
-            DepthStencilBuffer old = GraphicsDevice.DepthStencilBuffer;
             if (bloom)
             {
-                GraphicsDevice.DepthStencilBuffer = rTargDepth;
-                GraphicsDevice.SetRenderTarget(0, rTarg);
+                GraphicsDevice.SetRenderTarget(rTarg);
             }
             // One sprite batch draws the whole scene. Draw order is layer order, from background
             // to HUD.
@@ -1253,40 +1246,31 @@ namespace ProjectZero
             // It then redraws the scene and adds the blurred copy on top with additive blending.
             if (bloom)
             {
-                GraphicsDevice.DepthStencilBuffer = bloomDepth;
-                GraphicsDevice.SetRenderTarget(0, bloomTarg);
+                GraphicsDevice.SetRenderTarget(bloomTarg);
                 GraphicsDevice.Clear(Color.Black);
                 // With alphaFrame at 0, cos gives 1, so alpha is 0.6. Over a full cycle of
                 // alphaFrame the value would swing between 0 and 0.6.
                 bloomatic.Parameters["mag"].SetValue(0.01f);
                 bloomatic.Parameters["alpha"].SetValue((float)(Math.Cos(alphaFrame) * 0.3f + 0.3f));
                 bloomatic.Parameters["hirange"].SetValue(HiRange);
-                bloomatic.Begin();
-                // SaveState restores the device states that the sprite batch changes, so the
-                // effect pass sees its own settings.
-                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+                // The sprite batch applies the effect's pass to everything it draws.
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque, null, null, null, bloomatic);
 
-                EffectPass pass = bloomatic.CurrentTechnique.Passes[0];
-                pass.Begin();
                 // Only rows 0..767 of the 1024-tall target are sampled, which covers the 720-row
                 // scene.
-                spriteBatch.Draw(rTarg.GetTexture(), new Rectangle(0, 0, 256, 256), new Rectangle(0, 0, screenWidth, 768), Color.White);
+                spriteBatch.Draw(rTarg, new Rectangle(0, 0, 256, 256), new Rectangle(0, 0, screenWidth, 768), Color.White);
 
-                pass.End();
                 spriteBatch.End();
-                bloomatic.End();
 
-                // Depth buffer and render target are put back together. Leaving the smaller bloom
-                // depth buffer bound to the back buffer would fail.
-                GraphicsDevice.DepthStencilBuffer = old; GraphicsDevice.SetRenderTarget(0, null);
+                GraphicsDevice.SetRenderTarget(null);
                 spriteBatch.Begin();
                 // With the render target unbound, the scene texture must be drawn again to reach
                 // the screen.
-                spriteBatch.Draw(rTarg.GetTexture(), new Rectangle(0, 0, screenWidth, 768), new Rectangle(0, 0, screenWidth, 768), Color.White);
+                spriteBatch.Draw(rTarg, new Rectangle(0, 0, screenWidth, 768), new Rectangle(0, 0, screenWidth, 768), Color.White);
                 spriteBatch.End();
 
-                spriteBatch.Begin(SpriteBlendMode.Additive);
-                spriteBatch.Draw(bloomTarg.GetTexture(), new Rectangle(0, 0, screenWidth, 768), Color.White);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive);
+                spriteBatch.Draw(bloomTarg, new Rectangle(0, 0, screenWidth, 768), Color.White);
                 spriteBatch.End();
             }
             base.Draw(gameTime);
