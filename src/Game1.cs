@@ -576,6 +576,26 @@ namespace ProjectZero
                             if (wave.waves7[wave.currentWave] == 6) newWarLeaf(wave.unitSize7[wave.currentWave]);
                             if (wave.waves7[wave.currentWave] == 7) newJuggernaut(wave.unitSize7[wave.currentWave]);
                         }
+                        if (wave.currentLevel == 8)
+                        {
+                            if (wave.waves8[wave.currentWave] == 1) newBlade(wave.unitSize8[wave.currentWave]);
+                            if (wave.waves8[wave.currentWave] == 2) newThor(wave.unitSize8[wave.currentWave]);
+                            if (wave.waves8[wave.currentWave] == 3) newSilentHunter(wave.unitSize8[wave.currentWave]);
+                            if (wave.waves8[wave.currentWave] == 4) newMine(wave.unitSize8[wave.currentWave]);
+                            if (wave.waves8[wave.currentWave] == 5) newRock(wave.unitSize8[wave.currentWave]);
+                            if (wave.waves8[wave.currentWave] == 6) newWarLeaf(wave.unitSize8[wave.currentWave]);
+                            if (wave.waves8[wave.currentWave] == 7) newJuggernaut(wave.unitSize8[wave.currentWave]);
+                        }
+                        if (wave.currentLevel == 9)
+                        {
+                            if (wave.waves9[wave.currentWave] == 1) newBlade(wave.unitSize9[wave.currentWave]);
+                            if (wave.waves9[wave.currentWave] == 2) newThor(wave.unitSize9[wave.currentWave]);
+                            if (wave.waves9[wave.currentWave] == 3) newSilentHunter(wave.unitSize9[wave.currentWave]);
+                            if (wave.waves9[wave.currentWave] == 4) newMine(wave.unitSize9[wave.currentWave]);
+                            if (wave.waves9[wave.currentWave] == 5) newRock(wave.unitSize9[wave.currentWave]);
+                            if (wave.waves9[wave.currentWave] == 6) newWarLeaf(wave.unitSize9[wave.currentWave]);
+                            if (wave.waves9[wave.currentWave] == 7) newJuggernaut(wave.unitSize9[wave.currentWave]);
+                        }
                     }
                     // With both pilots dead, gameOver counts 500 frames and then shows the
                     // statistics screen.
@@ -796,6 +816,8 @@ namespace ProjectZero
 
                     if (player1.doubleDamage) player1.doubleDamageMultiplier = 2;
                     else player1.doubleDamageMultiplier = 1;
+                    if (player2.doubleDamage) player2.doubleDamageMultiplier = 2;
+                    else player2.doubleDamageMultiplier = 1;
 
 
                     // All three weapon power-ups share one timer. Reaching powerUpThreshold clears
@@ -1349,9 +1371,8 @@ namespace ProjectZero
         }
         public void newBlade(int bladeCount) //newBlade
         {
-            // The loop starts at 1 with a strict bound, so a count of n spawns n - 1 blades. A
-            // count of 5 gives 4, and 0 or 1 gives none.
-            for (int b = 1; b < bladeCount; b++)
+            // The loop runs from 1 to the count, so a count of n spawns n blades.
+            for (int b = 1; b <= bladeCount; b++)
             {
                 blade = new Blade();
                 int bladeTarget = randomizer.Next(1, 3);
@@ -1532,8 +1553,8 @@ namespace ProjectZero
         }
         public void newThor(int thorCount)
         {
-            // As with blades, a count of n spawns n - 1.
-            for (int b = 1; b < thorCount; b++)
+            // As with blades, a count of n spawns n.
+            for (int b = 1; b <= thorCount; b++)
             {
                 thor = new Thor();
                 int thorTarget = randomizer.Next(1, 3);
@@ -1757,8 +1778,8 @@ namespace ProjectZero
         }
         public void newSilentHunter(int silentHunterCount)
         {
-            // A count of n spawns n - 1 hunters.
-            for (int b = 1; b < silentHunterCount; b++)
+            // A count of n spawns n hunters.
+            for (int b = 1; b <= silentHunterCount; b++)
             {
                 silentHunter = new SilentHunter();
                 int silentHunterTarget = randomizer.Next(1, 3);
@@ -1922,8 +1943,8 @@ namespace ProjectZero
         }
         public void newWarLeaf(int warLeafCount)
         {
-            // A count of n spawns n - 1 war leaves.
-            for (int b = 1; b < warLeafCount; b++)
+            // A count of n spawns n war leaves.
+            for (int b = 1; b <= warLeafCount; b++)
             {
                 warLeaf = new WarLeaf();
                 warLeaf.position.X = randomizer.Next(100, screenWidth - 100);
@@ -2388,7 +2409,7 @@ namespace ProjectZero
             {
                 // Enemy bullets also expire by frame count, besides the off-screen checks below.
                 bullet.thorBulletRange--;
-                if (!(bullet.thorBulletRange > 0)) myBulletDeleteList.Add(bullet);
+                if (!(bullet.thorBulletRange > 0)) myEnemyBulletDeleteList.Add(bullet);
                 if (bullet.source == "Thor")
                 {
                     // Rocket animation loops over frames 30..74, the loaded range.
@@ -2480,8 +2501,8 @@ namespace ProjectZero
         }
         public void newMine(int mineCount)
         {
-            // A count of n spawns n - 1 mines, 100..900 px above the screen.
-            for (int m = 1; m < mineCount; m++)
+            // A count of n spawns n mines, 100..900 px above the screen.
+            for (int m = 1; m <= mineCount; m++)
             {
                 mine = new Mine();
 
@@ -2608,8 +2629,8 @@ namespace ProjectZero
         }
         public void newRock(int rockCount)
         {
-            // A count of n spawns n - 1 rocks. Types 1..6 match TEXrock slots 1..6.
-            for (int r = 1; r < rockCount; r++)
+            // A count of n spawns n rocks. Types 1..6 match TEXrock slots 1..6.
+            for (int r = 1; r <= rockCount; r++)
             {
                 rock = new Rock();
                 rock.type = randomizer.Next(1, 7);
