@@ -82,7 +82,8 @@ namespace ProjectZero.Tests
             Assert.Equal(game.Player1.shotsFired, game.List<Bullet>("myBulletList").FindAll(b => b.source == "Player1").Count);
         }
 
-        static readonly string[] enemyLists = { null, "myBladeList", "myThorList", "mySilentHunterList", "myMineList", "myRockList", "myWarLeafList", "myJuggernautList" };
+        /// <summary>The list of each enemy kind, by its wave table code.</summary>
+        internal static readonly string[] EnemyLists = { null, "myBladeList", "myThorList", "mySilentHunterList", "myMineList", "myRockList", "myWarLeafList", "myJuggernautList" };
 
         [Fact]
         public void WavesSpawnTheirEnemiesWhichTakeHitsAndRamThePlayer() => TestGame.Play(EnemyWaves);
@@ -94,12 +95,12 @@ namespace ProjectZero.Tests
             for (int code = 1; code <= 7; code++)
             {
                 int index = Array.IndexOf(wave.waves1, code);
-                int before = ((IList)game[enemyLists[code]]).Count;
+                int before = ((IList)game[EnemyLists[code]]).Count;
                 wave.currentWave = index - 1;
                 wave.timer = wave.threshold - 1;
                 yield return 1;
                 int expected = code == 7 ? 1 : wave.unitSize1[index];
-                Assert.Equal(before + expected, ((IList)game[enemyLists[code]]).Count);
+                Assert.Equal(before + expected, ((IList)game[EnemyLists[code]]).Count);
             }
             Assert.Equal(wave.unitSize1[Array.IndexOf(wave.waves1, 7)], game.List<Juggernaut>("myJuggernautList")[0].difficulty);
             Thor thor = game.List<Thor>("myThorList")[0];

@@ -31,12 +31,10 @@ namespace ProjectZero.Tests
             yield break;
         }
 
-        static readonly string[] enemyLists = { "myBladeList", "myThorList", "mySilentHunterList", "myMineList", "myRockList", "myWarLeafList", "myJuggernautList" };
-
         static int Enemies(TestGame game)
         {
             int count = 0;
-            foreach (string list in enemyLists) count += ((IList)game[list]).Count;
+            for (int code = 1; code < JobTests.EnemyLists.Length; code++) count += ((IList)game[JobTests.EnemyLists[code]]).Count;
             return count;
         }
 
