@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Runtime.ExceptionServices;
 using Microsoft.Xna.Framework;
 using Xunit;
@@ -30,7 +32,15 @@ namespace ProjectZero.Tests
         // Finished games keep their windows, so the newest one may lack the focus without which
         // SDL drops pad input; the hint lets SDL take it anyway.
         [DllImport("libc")] static extern int setenv(string name, string value, int overwrite);
-        static TestGame() => setenv("SDL_JOYSTICK_ALLOW_BACKGROUND_EVENTS", "1", 1);
+        // MonoGame takes the thread that first uses it for the game's own, so every game runs on
+        // one thread of its own, whichever thread the test runner gives each test.
+        static readonly BlockingCollection<Action> games = new BlockingCollection<Action>();
+
+        static TestGame()
+        {
+            setenv("SDL_JOYSTICK_ALLOW_BACKGROUND_EVENTS", "1", 1);
+            new Thread(() => { foreach (Action run in games.GetConsumingEnumerable()) run(); }) { IsBackground = true }.Start();
+        }
 
         TestGame(Func<TestGame, IEnumerable<int>> script)
         {
@@ -40,10 +50,27 @@ namespace ProjectZero.Tests
 
         public static void Play(Func<TestGame, IEnumerable<int>> script)
         {
-            var game = new TestGame(script);
-            finished.Add(game);
-            game.Run();
-            if (game.failure != null) ExceptionDispatchInfo.Capture(game.failure).Throw();
+            Exception failure = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                games.Add(() =>
+                {
+                    try
+                    {
+                        var game = new TestGame(script);
+                        finished.Add(game);
+                        game.Run();
+                        failure = game.failure;
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         protected override void Update(GameTime gameTime)
