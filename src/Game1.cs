@@ -1100,12 +1100,12 @@ namespace ProjectZero
                 {
                     if (!hyperSpace)
                     {
-                        // A player's double-damage flag switches all bullets in the list to the 2x
-                        // laser, whichever player fired them.
-                        if (player1.doubleDamage)
+                        // A player's double-damage flag switches that player's bullets to the 2x
+                        // laser.
+                        if (player1.doubleDamage && bullet.source == "Player1")
                             spriteBatch.Draw(TEXlaser3, bullet.position, null, bullet.color, bullet.rotation, bullet.origin, bullet.scale, SpriteEffects.None, 0f);
                         else if (bullet.source == "Player1") spriteBatch.Draw(TEXlaser, bullet.position, null, bullet.color, bullet.rotation, bullet.origin, bullet.scale, SpriteEffects.None, 0f);
-                        if (player2.doubleDamage)
+                        if (player2.doubleDamage && bullet.source == "Player2")
                             spriteBatch.Draw(TEXlaser3, bullet.position, null, bullet.color, bullet.rotation, bullet.origin, bullet.scale, SpriteEffects.None, 0f);
                         else if (bullet.source == "Player2") spriteBatch.Draw(TEXlaser2, bullet.position, null, bullet.color, bullet.rotation, bullet.origin, bullet.scale, SpriteEffects.None, 0f);
                     }
@@ -1630,7 +1630,6 @@ namespace ProjectZero
                     }
                     if (thor.target == 2)
                     {
-                        thor.timer -= 1 / hyperSpaceModifier;
                         if (Vector2.Distance(thor.position, player2.position) > 400)
                         {
                             if (thor.speed < 3) thor.speed += 0.01f;
@@ -1648,15 +1647,14 @@ namespace ProjectZero
                             {
                                 thor.timer = 150;
                                 bullet = new Bullet();
-                                FXmissileLaunch.Play();
                                 bullet.speed = 5;
                                 bullet.scale = 0.5f;
                                 bullet.position = thor.position;
                                 bullet.rotation = thor.rotation;
                                 bullet.source = "Thor";
                                 bullet.frame = 30;
-                                if (!hyperSpace) FXexplode.Play();
-                                if (hyperSpace) FXexplode.Play(1f, -1f, 0f);
+                                if (!hyperSpace) FXmissileLaunch.Play();
+                                if (hyperSpace) FXmissileLaunch.Play(1f, -1f, 0f);
                                 myEnemyBulletList.Add(bullet);
                             }
                         }
@@ -2383,22 +2381,24 @@ namespace ProjectZero
         public void updateVibration()
         {
             // The D fields count rumble frames down. Motors run while the count is positive and
-            // are set to zero once it runs out.
+            // are set to zero once it runs out. Strengths of 0..100 are scaled to the motors'
+            // 0..1. In a one-player game the second pad is player 1's, so player 2's count
+            // does not stop it.
             vibration.player1D--;
             vibration.player2D--;
             if (vibration.player1D > 0)
             {
-                GamePad.SetVibration(ControllingPlayer1, vibration.player1L, vibration.player1R);
+                GamePad.SetVibration(ControllingPlayer1, vibration.player1L / 100f, vibration.player1R / 100f);
             }
             if (vibration.player2D > 0)
             {
-                GamePad.SetVibration(ControllingPlayer2, vibration.player2L, vibration.player2R);
+                GamePad.SetVibration(ControllingPlayer2, vibration.player2L / 100f, vibration.player2R / 100f);
             }
             if (!(vibration.player1D > 0))
             {
                 GamePad.SetVibration(ControllingPlayer1, 0, 0);
             }
-            if (!(vibration.player2D > 0))
+            if (!(vibration.player2D > 0) && ControllingPlayer2 != ControllingPlayer1)
             {
                 GamePad.SetVibration(ControllingPlayer2, 0, 0);
             }
