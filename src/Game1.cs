@@ -2305,7 +2305,7 @@ namespace ProjectZero
                 planet = new Planet();
                 planet.position.X = randomizer.Next(0, screenWidth);
                 planet.position.Y = -500;
-                float sizer = (float)randomizer.Next(1, 10);
+                float sizer = randomizer.Next(1, 10);
                 // Scale is 0.1..0.9.
                 planet.scale = (sizer / 10);
                 int colorRand = randomizer.Next(0, 5);
@@ -2716,9 +2716,8 @@ namespace ProjectZero
                                         this.rock = new Rock();
                                         this.rock.position = rock.position;
                                         this.rock.rotation = randomizer.Next(100, 1000) / 100f;
-                                        // Integer division before the cast gives fragment speeds
-                                        // of 1, 2 or 3.
-                                        this.rock.speed = (float)(randomizer.Next(100, 400) / 100);
+                                        // Integer division gives fragment speeds of 1, 2 or 3.
+                                        this.rock.speed = randomizer.Next(100, 400) / 100;
                                         // A fragment's collisionDamage of 2 is halved on contact,
                                         // so it costs the player 1 health.
                                         this.rock.collisionDamage = 2;
@@ -3028,7 +3027,6 @@ namespace ProjectZero
                     int speed = randomizer.Next(0, 80);
                     int direction = randomizer.Next(0, 2);
                     float angleAdd = randomizer.Next(0, 20);
-                    byte intensity = (byte)randomizer.Next(250, 255);
                     particles = new Particle();
                     particles.position = blade.position;
                     if (direction == 0) particles.rotation = blade.rotation + (angleAdd / 100);
